@@ -1,0 +1,60 @@
+using System;
+using System.Windows.Forms;
+using System.Net;
+using System.IO;
+using System.Text;
+using System.Threading;
+
+namespace 緊急地震速報通知ソフト {
+	static class Program {
+		[STAThread]
+		static void Main() {
+			using (System.Threading.Mutex mutex = new System.Threading.Mutex(true, "緊急地震速報通知ソフト", out bool createdNew)) {
+				if (!createdNew) {
+					MessageBox.Show("多重起動はできません。", "緊急地震速報通知ソフト");
+					mutex.Close();
+				}
+				else {
+					try {
+						string UPDATE_CHECK;
+						var wc = new WebClient();
+						try {//アプデチェック
+							var stream = wc.OpenRead("https://update.example/update/EEW/update.txt");
+							var sr = new StreamReader(stream, System.Text.Encoding.GetEncoding(51932));
+							UPDATE_CHECK = sr.ReadToEnd();
+							stream.Close();
+							wc.Dispose();
+							var CURRENT_VERSION = System.Windows.Forms.Application.ProductVersion;
+							var NEW_VERSION = UPDATE_CHECK;
+							var CURRENT_VERSION_NUMBER = System.Windows.Forms.Application.ProductVersion.Replace(".", "");
+							var n = float.Parse(CURRENT_VERSION_NUMBER);
+							var NEW_VERSION_NUMBER = UPDATE_CHECK.Replace(".", "");
+							var f = float.Parse(NEW_VERSION_NUMBER);
+							if (UPDATE_CHECK != System.Windows.Forms.Application.ProductVersion) {
+								if (f < n) {
+									System.Windows.Forms.MessageBox.Show("アップデートはありません。\n(現在のバージョン:Ver." + CURRENT_VERSION + ")", "緊急地震速報通知ソフト アップデート通知", MessageBoxButtons.OK, MessageBoxIcon.Information);
+								}
+								else if (f > n) {
+									System.Windows.Forms.MessageBox.Show("アップデートがあります。更新してください。\n(最新バージョン:Ver." + NEW_VERSION + "、現在のバージョン:Ver." + CURRENT_VERSION + ")", "緊急地震速報通知ソフト アップデート通知", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								}
+							}
+							else {
+								System.Windows.Forms.MessageBox.Show("アップデートはありません。\n(現在のバージョン:Ver." + CURRENT_VERSION + ")", "緊急地震速報通知ソフト アップデート通知", MessageBoxButtons.OK, MessageBoxIcon.Information);
+							}
+						}
+						catch (Exception) {
+							System.Windows.Forms.MessageBox.Show("アップデート確認サーバーが落ちているかインターネットに接続できません。", "緊急地震速報通知ソフト アップデート通知", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						}
+						Application.EnableVisualStyles();
+						Application.SetCompatibleTextRenderingDefault(false);
+						Application.Run(new Form1());
+					}
+					finally {
+						mutex.ReleaseMutex();
+						mutex.Close();
+					}
+				}
+			}
+		}
+	}
+}
