@@ -19,7 +19,7 @@ namespace 緊急地震速報通知ソフト {
 						string UPDATE_CHECK;
 						var wc = new WebClient();
 						try {//アプデチェック
-							var stream = wc.OpenRead("https://update.example/update/EEW/update.txt");
+							var stream = wc.OpenRead(System.Configuration.ConfigurationManager.AppSettings["UPDATE_URL"]);
 							var sr = new StreamReader(stream, System.Text.Encoding.GetEncoding(51932));
 							UPDATE_CHECK = sr.ReadToEnd();
 							stream.Close();
