@@ -1,12 +1,36 @@
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using 緊急地震速報通知ソフト;
 using Xunit;
 
-// The tests' App.config points the feed at eew.json in the current folder.
+// The tests' App.config points the feed at this server, which answers with eew.json in the current folder.
 public class Form1Tests {
+	static int delay;
+
+	static Form1Tests() {
+		var listener = new HttpListener();
+		listener.Prefixes.Add("http://127.0.0.1:8765/");
+		listener.Start();
+		new Thread(() => {
+			while (true) {
+				var context = listener.GetContext();
+				Thread.Sleep(delay);
+				if (File.Exists("eew.json")) {
+					var body = File.ReadAllBytes("eew.json");
+					context.Response.OutputStream.Write(body, 0, body.Length);
+				}
+				else {
+					context.Response.StatusCode = 404;
+				}
+				context.Response.Close();
+			}
+		}) { IsBackground = true }.Start();
+	}
+
 	static void WaitFor(Form1 form, string control, string text) {
 		var clock = Stopwatch.StartNew();
 		while (!form.Controls[control].Text.Contains(text) && clock.ElapsedMilliseconds < 10000) {
@@ -48,5 +72,23 @@ public class Form1Tests {
 			WaitFor(form, "statusLabel", "ParseStatus: Error");
 			Assert.Contains("福島県沖", form.Controls["reportTextBox"].Text);
 		}
+	}
+
+	[Fact]
+	public void StaysResponsiveWhileFeedIsSlow() {
+		File.WriteAllText("eew.json", JsonTests.Report);
+		delay = 3000;
+		using (var form = new Form1()) {
+			form.Show();
+			var slowAnswer = Task.Delay(4500);
+			while (!slowAnswer.IsCompleted) {
+				var clock = Stopwatch.StartNew();
+				Application.DoEvents();
+				Assert.InRange(clock.ElapsedMilliseconds, 0, 1000);
+				Thread.Sleep(20);
+			}
+			WaitFor(form, "reportTextBox", "福島県沖");
+		}
+		delay = 0;
 	}
 }

@@ -13,12 +13,13 @@ namespace 緊急地震速報通知ソフト {
 			InitializeComponent();
 		}
 
-		private void timer1_Tick(object sender, EventArgs e) {
+		private async void timer1_Tick(object sender, EventArgs e) {
+			timer1.Stop();
 			try {
 				Json data;
 				using (var wc = new WebClient()) {
 					wc.Encoding = Encoding.UTF8;
-					data = Json.FromJson(wc.DownloadString(ConfigurationManager.AppSettings["EEW_URL"]));
+					data = Json.FromJson(await wc.DownloadStringTaskAsync(ConfigurationManager.AppSettings["EEW_URL"]));
 				}
 				if (data.ParseStatus != "Success") {
 					statusLabel.Text = "速報を解析できませんでした。(ParseStatus: " + data.ParseStatus + ")";
@@ -48,6 +49,9 @@ namespace 緊急地震速報通知ソフト {
 			}
 			catch (Exception) {
 				statusLabel.Text = "受信したデータは緊急地震速報ではありません。";
+			}
+			finally {
+				timer1.Start();
 			}
 		}
 	}

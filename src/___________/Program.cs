@@ -26,10 +26,8 @@ namespace 緊急地震速報通知ソフト {
 							wc.Dispose();
 							var CURRENT_VERSION = System.Windows.Forms.Application.ProductVersion;
 							var NEW_VERSION = UPDATE_CHECK;
-							var CURRENT_VERSION_NUMBER = System.Windows.Forms.Application.ProductVersion.Replace(".", "");
-							var n = float.Parse(CURRENT_VERSION_NUMBER);
-							var NEW_VERSION_NUMBER = UPDATE_CHECK.Replace(".", "");
-							var f = float.Parse(NEW_VERSION_NUMBER);
+							var n = new Version(CURRENT_VERSION);
+							var f = new Version(NEW_VERSION);
 							if (UPDATE_CHECK != System.Windows.Forms.Application.ProductVersion) {
 								if (f < n) {
 									System.Windows.Forms.MessageBox.Show("アップデートはありません。\n(現在のバージョン:Ver." + CURRENT_VERSION + ")", "緊急地震速報通知ソフト アップデート通知", MessageBoxButtons.OK, MessageBoxIcon.Information);
