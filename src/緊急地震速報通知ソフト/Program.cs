@@ -16,23 +16,22 @@ namespace 緊急地震速報通知ソフト {
 				}
 				else {
 					try {
-						string UPDATE_CHECK;
+						string NEW_VERSION;
 						var wc = new WebClient();
 						try {//アプデチェック
 							var stream = wc.OpenRead(System.Configuration.ConfigurationManager.AppSettings["UPDATE_URL"]);
 							var sr = new StreamReader(stream, System.Text.Encoding.GetEncoding(51932));
-							UPDATE_CHECK = sr.ReadToEnd();
+							NEW_VERSION = sr.ReadToEnd();
 							stream.Close();
 							wc.Dispose();
 							var CURRENT_VERSION = System.Windows.Forms.Application.ProductVersion;
-							var NEW_VERSION = UPDATE_CHECK;
-							var n = new Version(CURRENT_VERSION);
-							var f = new Version(NEW_VERSION);
-							if (UPDATE_CHECK != System.Windows.Forms.Application.ProductVersion) {
-								if (f < n) {
+							var current = new Version(CURRENT_VERSION);
+							var newest = new Version(NEW_VERSION);
+							if (NEW_VERSION != CURRENT_VERSION) {
+								if (newest < current) {
 									System.Windows.Forms.MessageBox.Show("アップデートはありません。\n(現在のバージョン:Ver." + CURRENT_VERSION + ")", "緊急地震速報通知ソフト アップデート通知", MessageBoxButtons.OK, MessageBoxIcon.Information);
 								}
-								else if (f > n) {
+								else if (newest > current) {
 									System.Windows.Forms.MessageBox.Show("アップデートがあります。更新してください。\n(最新バージョン:Ver." + NEW_VERSION + "、現在のバージョン:Ver." + CURRENT_VERSION + ")", "緊急地震速報通知ソフト アップデート通知", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 								}
 							}
